@@ -1,0 +1,62 @@
+#region Using Directives
+
+using System.Xml.Serialization;
+using System.Collections;
+using System.Data.SqlClient;
+
+using GarroBex;
+
+#endregion
+
+namespace AssociativeLogview
+{
+    class UniqueItemValueManager
+    {
+        /// <summary>
+        /// Builds every bucket label in order. For example, Start 10, End 100 and Increment 10 give
+        /// "&lt;10", "10-19" … "90-99", "&gt;99". The "&lt;" bucket exists only when Start is above
+        /// zero.
+        /// </summary>
+        public static ArrayList MakeItemList(int Start, int End, int Increment, string Postfix)
+        {
+            ArrayList Result = new ArrayList();
+            if (Start > 0)
+            {
+                Result.Add(new UniqueItemValue($"<{Start}{Postfix}"));
+            }
+            for (int i = Start; i < End; i += Increment)
+            {
+                if (Increment > 1)
+                {
+                    Result.Add(new UniqueItemValue($"{i}-{i + Increment - 1}{Postfix}"));
+                }
+                else
+                {
+                    Result.Add(new UniqueItemValue($"{i}{Postfix}"));
+                }
+            }
+            // The overflow bucket is always added, even when the loop adds nothing.
+            Result.Add(new UniqueItemValue($">{End - 1}{Postfix}"));
+            return Result;
+        }
+        public static string MakeIdentString(int Value, int Start, int End, int Increment, string Postfix)
+        {
+            if ((Start > 0) && (Value < Start))
+            {
+                return $"<{Start}{Postfix}";
+            }
+            if (Value < End)
+            {
+                if (Increment > 1)
+                {
+                    // Rounds down to a multiple of Increment. For example, 57 with Increment 10
+                    // gives "50-59".
+                    return ($"{Value / Increment * Increment}-{Value / Increment * Increment + Increment - 1}{Postfix}");
+                }
+                return ($"{Value}{Postfix}");
+            }
+            // Any Value at or above End falls into the overflow bucket.
+            return ($">{End - 1}{Postfix}");
+        }
+    }
+}
