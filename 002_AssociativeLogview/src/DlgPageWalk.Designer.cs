@@ -339,6 +339,15 @@ namespace AssociativeLogview
 		private double m_ArcOnCircle;
 		private Point m_PointOnCircle;
 
+		internal PageLocation(string Page, Point PointOnCircle, double ArcOnCircle, Rectangle TextBox, Point ConnectionPointTextBox)
+		{
+			m_Page = Page;
+			m_PointOnCircle = PointOnCircle;
+			m_ArcOnCircle = ArcOnCircle;
+			m_TextBox = TextBox;
+			m_ConnectionPointTextBox = ConnectionPointTextBox;
+		}
+
 		internal string Page
 		{
 			get

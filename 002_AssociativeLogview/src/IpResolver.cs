@@ -34,7 +34,8 @@ namespace AssociativeLogview
 		static public void Stop()
 		{
 			m_RunResolver = false;
-			m_Resolver.Join();
+			if (m_Resolver != null)
+				m_Resolver.Join();
 		}
 
 		static public void Pause()

@@ -237,7 +237,7 @@ namespace AssociativeLogview
 			{
 				// Image 0 marks hit associations and image 1 session associations; the same
 				// mapping is used when adding and editing.
-				ListViewItem item = new ListViewItem("",(assoc.m_Subject == SubjectType.Access)?0:1);
+				ListViewItem item = new ListViewItem("",(assoc.m_Subject == SubjectType.Hit)?0:1);
 				
 				item.SubItems.Add((assoc.CriteriaX==null)?"-":assoc.CriteriaX.ToString());
 				item.SubItems.Add((assoc.CriteriaY==null)?"-":assoc.CriteriaY.ToString());
@@ -1537,7 +1537,7 @@ namespace AssociativeLogview
 							// The counting branch follows CriteriaX.Subject, while the view label
 							// below follows m_ActAssoc.m_Subject; the two must agree for the cell
 							// counts to match the label.
-							if (m_ActAssoc.CriteriaX.Subject == SubjectType.Access)
+							if (m_ActAssoc.CriteriaX.Subject == SubjectType.Hit)
 							{
 								if (m_Data.m_TotalHits > 0)
 								{
@@ -1868,7 +1868,7 @@ namespace AssociativeLogview
 
             // The same index lookup serves both subjects; the dialog type decides whether the
             // entries are shown as hits or sessions.
-            if (m_ActAssoc.m_Subject == SubjectType.Access)
+            if (m_ActAssoc.m_Subject == SubjectType.Hit)
             {
                DlgAccesses Dlg = new DlgAccesses(AccessesFromIndex(valu.ColIdx, valu.RowIdx));
 
@@ -1898,7 +1898,7 @@ namespace AssociativeLogview
             
 			m_ToolTip.SetToolTip(m_ActView, "");
 
-            if (m_ActAssoc.m_Subject == SubjectType.Access)
+            if (m_ActAssoc.m_Subject == SubjectType.Hit)
             {
                DlgAccesses Dlg = new DlgAccesses(AccessesFromIndex(valu.ColIdx));
 
@@ -2212,7 +2212,7 @@ namespace AssociativeLogview
 			{
 				m_AppSettings.Associations.Add(dlg.m_Association);
 
-				ListViewItem item = new ListViewItem("", (dlg.m_Association.m_Subject == SubjectType.Access)?0:1);
+				ListViewItem item = new ListViewItem("", (dlg.m_Association.m_Subject == SubjectType.Hit)?0:1);
 				
 				item.SubItems.Add((dlg.m_Association.CriteriaX==null)?"-":dlg.m_Association.CriteriaX.ToString());
 				item.SubItems.Add((dlg.m_Association.CriteriaY==null)?"-":dlg.m_Association.CriteriaY.ToString());
@@ -2256,7 +2256,7 @@ namespace AssociativeLogview
 				assoc.CriteriaX = dlg.m_Association.CriteriaX;
 				assoc.CriteriaY = dlg.m_Association.CriteriaY;
 				
-				item.ImageIndex = (assoc.m_Subject == SubjectType.Access)?0:1;
+				item.ImageIndex = (assoc.m_Subject == SubjectType.Hit)?0:1;
 				item.SubItems[1].Text = (assoc.CriteriaX==null)?"-":assoc.CriteriaX.ToString();
 				item.SubItems[2].Text = (assoc.CriteriaY==null)?"-":assoc.CriteriaY.ToString();
 

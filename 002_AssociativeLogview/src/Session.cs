@@ -14,7 +14,7 @@ public class Session
 	internal System.Collections.ArrayList m_Accesses = new System.Collections.ArrayList();
 
 	/// Numbers and other data
-	internal static System.TimeSpan m_MaxPageLingerTime;
+	internal static System.TimeSpan m_MaxPageLingerTime = System.TimeSpan.FromMinutes( 30 );
 
 	internal int m_NumPages, m_NumHits;
 	internal System.TimeSpan m_LingerTime;
