@@ -14,6 +14,7 @@ namespace AssociativeLogview
 		private System.Windows.Forms.Label label1;
 		internal System.Windows.Forms.ComboBox comboBoxTable;
 		internal System.Windows.Forms.DataGridView dataGridView1;
+		internal System.Windows.Forms.Button buttonAddRow;
 		internal System.Windows.Forms.Button buttonOK;
 		private System.Windows.Forms.Button buttonCancel;
 		/// <summary> Required designer variable. </summary>
@@ -54,6 +55,7 @@ namespace AssociativeLogview
 			this.label1 = new System.Windows.Forms.Label();
 			this.comboBoxTable = new System.Windows.Forms.ComboBox();
 			this.dataGridView1 = new System.Windows.Forms.DataGridView();
+			this.buttonAddRow = new System.Windows.Forms.Button();
 			this.buttonOK = new System.Windows.Forms.Button();
 			this.buttonCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -80,10 +82,21 @@ namespace AssociativeLogview
 			this.dataGridView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
+			// Rows are added with buttonAddRow: Mono's grid fails on its own new-row line.
+			this.dataGridView1.AllowUserToAddRows = false;
 			this.dataGridView1.Location = new System.Drawing.Point(8, 40);
 			this.dataGridView1.Name = "dataGridView1";
 			this.dataGridView1.Size = new System.Drawing.Size(584, 392);
 			this.dataGridView1.TabIndex = 2;
+			// 
+			// buttonAddRow
+			// 
+			this.buttonAddRow.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+			this.buttonAddRow.Location = new System.Drawing.Point(8, 440);
+			this.buttonAddRow.Name = "buttonAddRow";
+			this.buttonAddRow.TabIndex = 5;
+			this.buttonAddRow.Text = "Add Row";
+			this.buttonAddRow.Click += new System.EventHandler(this.buttonAddRow_Click);
 			// 
 			// buttonOK
 			// 
@@ -111,6 +124,7 @@ namespace AssociativeLogview
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.comboBoxTable);
 			this.Controls.Add(this.dataGridView1);
+			this.Controls.Add(this.buttonAddRow);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.buttonCancel);
 			this.Name = "DlgConfiguration";
@@ -125,6 +139,12 @@ namespace AssociativeLogview
 		private void comboBoxTable_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			dataGridView1.DataSource = MainForm.TheMainForm.configuration1.Tables[comboBoxTable.SelectedIndex];
+		}
+
+		private void buttonAddRow_Click(object sender, System.EventArgs e)
+		{
+			DataTable t = MainForm.TheMainForm.configuration1.Tables[comboBoxTable.SelectedIndex];
+			t.Rows.Add(t.NewRow());
 		}
 
 		private void buttonOK_Click(object sender, System.EventArgs e)
