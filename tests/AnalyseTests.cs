@@ -58,6 +58,19 @@ namespace AssociativeLogview.Tests
 		}
 
 		[Fact]
+		public void HitAndSessionCriteriaOfOneNameKeepTheirOwnBuckets()
+		{
+			MainForm f = TestApp.Import(TestApp.Combined);
+			TestApp.Analyse(f, SubjectType.Hit, "Hour of the Day", null);
+			string[] Hits = Names("Hour of the Day", SubjectType.Hit);
+			TestApp.Analyse(f, SubjectType.Session, "Hour of the Day", null);
+			Assert.Equal(2, ChartView.CVValue.TotalHits);
+			TestApp.Analyse(f, SubjectType.Hit, "Hour of the Day", null);
+			Assert.Equal(Hits, Names("Hour of the Day", SubjectType.Hit));
+			Assert.Equal(3, ChartView.CVValue.TotalHits);
+		}
+
+		[Fact]
 		public void ASessionAssociationCountsSessions()
 		{
 			MainForm f = TestApp.Import(TestApp.Combined, TestApp.W3C);

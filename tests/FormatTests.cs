@@ -45,12 +45,14 @@ namespace AssociativeLogview.Tests
 			Assert.Null(Access.Parse(TestApp.Combined[0]));
 
 			Detect(TestApp.Microsoft);
-			a = Access.Parse(TestApp.Microsoft[0]);
-			Assert.Equal("10.0.0.4", a.m_IpDNS);
-			Assert.Equal(new DateTime(2004, 10, 13, 9, 0, 0), a.m_DateTime);
-			Assert.Equal(3000, a.m_Size);
-			Assert.Equal("/index.htm", a.m_Page);
-			Assert.True(a.m_IsMainHit);
+			a = Access.Parse("192.168.114.201, -, 03/20/98, 7:55:20, W3SVC2, SALES1, 172.21.13.45, 4502, 163, 3223, 200, 0, GET, /DeptLogo.gif, -,");
+			Assert.Equal("192.168.114.201", a.m_IpDNS);
+			Assert.Equal(new DateTime(1998, 3, 20, 7, 55, 20), a.m_DateTime);
+			Assert.Equal("GET", a.m_Method);
+			Assert.Equal(200, a.m_Status);
+			Assert.Equal(3223, a.m_Size);
+			Assert.Equal("/DeptLogo.gif", a.m_Page);
+			Assert.Equal("Images", a.m_Filetype);
 			Assert.Throws<FormatException>(() => Access.Parse(TestApp.Microsoft[0].Replace(" 200,", " -,")));
 
 			Detect(TestApp.W3C);

@@ -53,7 +53,7 @@ namespace AssociativeLogview.Tests
 		public static readonly string[] Common = {
 			"10.0.0.3 - frank [12/Oct/2004:10:00:00 -0700] \"GET /index.html HTTP/1.0\" 200 -" };
 		public static readonly string[] Microsoft = {
-			"10.0.0.4, -, 10/13/2004, 9:00:00, W3SVC1, WEB1, 10.0.0.100, 10, 100, 3000, 200, GET, /index.htm, -," };
+			"10.0.0.4, -, 10/13/2004, 9:00:00, W3SVC1, WEB1, 10.0.0.100, 10, 100, 3000, 200, 0, GET, /index.htm, -," };
 		public static readonly string[] W3C = {
 			"#Software: Microsoft Internet Information Services 6.0",
 			"#Version: 1.0",

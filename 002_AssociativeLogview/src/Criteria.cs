@@ -500,8 +500,6 @@ public class Criteria
 			m_Criterias.Add( new Criteria( "Days",
 				SubjectType.Session, CriteriaGroup.DateTime,
 					new DelegateGetItemValues( Criteria.SessionDaysGetItemValues ), null, CriteriaType.Days ) );
-			// DowItems and HodItems are the same list instances used by the hit criteria. Filling
-			// them for one subject overwrites the m_Items that the other subject set.
 			m_Criterias.Add( new Criteria( "Day of the Week",
 				SubjectType.Session, CriteriaGroup.DateTime,
 					new DelegateGetItemValues( Criteria.SessionDOWGetItemValues ), DowItems/*FIXED*/, CriteriaType.Fix ) );
@@ -564,10 +562,12 @@ public class Criteria
 	{ m_Name = Name; m_Subject = Subject; m_Grp = Grp; m_CriteriaType = CritType;
 		m_GetItemValue = GetItemValue;
 		// A null list starts an empty one, which Auto and Days criteria fill later. A list that is
-		// passed in is kept by reference, not copied.
-		if( UniqueItemValues == null )
-			this.m_UniqueItemValuesSorted = new ArrayList();
-		else this.m_UniqueItemValuesSorted = UniqueItemValues;
+		// passed in gives the names of this criteria's own values, so criteria given the same
+		// list don't share their hits.
+		this.m_UniqueItemValuesSorted = new ArrayList();
+		if( UniqueItemValues != null )
+			foreach( UniqueItemValue v in UniqueItemValues )
+				this.m_UniqueItemValuesSorted.Add( new UniqueItemValue( v.m_Name ) );
 	}
 	
 	public override string ToString()

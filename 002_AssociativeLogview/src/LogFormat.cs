@@ -227,8 +227,8 @@ namespace AssociativeLogview
 			// matches even when values are blank.
 			m_Format = "Microsoft Logfile";
 			// regex: ipdns, username, datetime_date, datetime_time, service_number, server_name, server_ipaddress, 
-			//        processing_time, bytes_received, bytes, status, request_method, request_resource
-			m_Regex = new Regex( @"(?<ipdns>[^\s]*),\s*(?<username>[^\s]*),\s*(?<datetime_date>[^\s]*),\s*(?<datetime_time>[^\s]*),\s*(?<service_number>[^\s]*),\s*(?<server_name>[^\s]*),\s*(?<server_ipaddress>[^\s]*),\s*(?<processing_time>[^\s]*),\s*(?<bytes_received>[^\s]*),\s*(?<bytes>[^\s]*),\s*(?<status>[^\s]*),\s*(?<request_method>[^\s]*),\s*(?<request_resource>[^\s,]*).*$" );
+			//        processing_time, bytes_received, bytes, status, windows_status, request_method, request_resource
+			m_Regex = new Regex( @"(?<ipdns>[^\s]*),\s*(?<username>[^\s]*),\s*(?<datetime_date>[^\s]*),\s*(?<datetime_time>[^\s]*),\s*(?<service_number>[^\s]*),\s*(?<server_name>[^\s]*),\s*(?<server_ipaddress>[^\s]*),\s*(?<processing_time>[^\s]*),\s*(?<bytes_received>[^\s]*),\s*(?<bytes>[^\s]*),\s*(?<status>[^\s]*),\s*(?<windows_status>[^\s]*),\s*(?<request_method>[^\s]*),\s*(?<request_resource>[^\s,]*).*$" );
 		}
 
 
