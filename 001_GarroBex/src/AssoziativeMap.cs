@@ -122,7 +122,6 @@ namespace GarroBex
 			if (m_ColHeaders != null)
 			{
 				visible = (DisplayColumns < m_ColHeaders.Length);
-				hScrollBar1.Visible = visible;
 				if (visible)
 				{
 					hScrollBar1.Minimum = 0;
@@ -136,16 +135,16 @@ namespace GarroBex
 				}
 				else
 				{
-					// When everything fits, the offset resets so drawing starts at the first
-					// column.
+					// When everything fits, the offset and the thumb reset so drawing starts at
+					// the first column.
 					m_iOffsetCol = 0;
+					hScrollBar1.Value = 0;
 				}
 			}
 			
 			if (m_RowHeaders != null)
 			{
 				visible = (DisplayRows < m_RowHeaders.Length);
-				vScrollBar1.Visible = visible;
 				if (visible)
 				{
 					vScrollBar1.Minimum = 0;
@@ -158,8 +157,15 @@ namespace GarroBex
 				{
 					// When all rows fit, drawing starts at the first row.
 					m_iOffsetRow = 0;
+					vScrollBar1.Value = 0;
 				}
+				vScrollBar1.Visible = visible;
 			}
+
+			// Shown or hidden only once both offsets fit the new headers, since that repaints at
+			// once under Mono.
+			if (m_ColHeaders != null)
+				hScrollBar1.Visible = (DisplayColumns < m_ColHeaders.Length);
 		}
 
 		#region Component Designer generated code
@@ -373,26 +379,27 @@ namespace GarroBex
 				if (sfd.ShowDialog() != DialogResult.OK)
 					return;
 
-				Graphics graphics = Graphics.FromHwnd(Handle);
-				IntPtr metafileHandle = graphics.GetHdc();
-				Metafile mtf = new Metafile(metafileHandle, System.Drawing.Imaging.EmfType.EmfPlusOnly);
-				Graphics g = Graphics.FromImage(mtf);
-				g.Clear(Color.White);
-				// The export draws every row and column from offset 0, not only the visible part.
-				Rectangle	r = new Rectangle(0,0, m_WidthRowHeaders + m_ColHeaders.Length * m_ColWidth, m_HeightColHeaders + m_RowHeaders.Length * m_RowHeight);
-				Draw(g, 0, 0, m_RowHeaders.Length, m_ColHeaders.Length, r);
-
-				g.Flush();
-				g.Dispose();
-				mtf.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
-				mtf.Dispose();
-				// The screen device context is released only after the metafile has been saved.
-				graphics.ReleaseHdc(metafileHandle);
+				ExportTo(sfd.FileName);
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
 			}
+		}
+
+		internal void ExportTo(string file)
+		{
+			// The export draws every row and column from offset 0, not only the visible part.
+			Rectangle	r = new Rectangle(0,0, m_WidthRowHeaders + m_ColHeaders.Length * m_ColWidth, m_HeightColHeaders + m_RowHeaders.Length * m_RowHeight);
+			Bitmap bmp = new Bitmap(r.Width, r.Height);
+			Graphics g = Graphics.FromImage(bmp);
+			g.Clear(Color.White);
+			Draw(g, 0, 0, m_RowHeaders.Length, m_ColHeaders.Length, r);
+
+			g.Flush();
+			g.Dispose();
+			bmp.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+			bmp.Dispose();
 		}
 	}
 }

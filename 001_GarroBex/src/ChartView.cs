@@ -99,7 +99,6 @@ namespace GarroBex
 			if (m_ColHeaders != null)
 			{
 				bool	visible = (DisplayColumns < m_ColHeaders.Length);
-				hScrollBar1.Visible = visible;
 				if (visible)
 				{
 					hScrollBar1.Minimum = 0;
@@ -111,7 +110,9 @@ namespace GarroBex
 				else
 				{
 					m_iOffsetCol = 0;
+					hScrollBar1.Value = 0;
 				}
+				hScrollBar1.Visible = visible;
 			}
 		}
 
@@ -265,25 +266,27 @@ namespace GarroBex
 				if (sfd.ShowDialog() != DialogResult.OK)
 					return;
 
-				Graphics graphics = Graphics.FromHwnd(Handle);
-				IntPtr metafileHandle = graphics.GetHdc();
-				Metafile mtf = new Metafile(metafileHandle, System.Drawing.Imaging.EmfType.EmfPlusOnly);
-				Graphics g = Graphics.FromImage(mtf);
-				g.Clear(Color.White);
-				// Width covers all columns, but the height stays the on-screen chart height.
-				Rectangle	r = new Rectangle(0,0, m_WidthRowHeaders + m_ColHeaders.Length * m_ColWidth,	Height - (Height - hScrollBar1.Top + 10));
-				Draw(g, 0, m_ColHeaders.Length, r);
-
-				g.Flush();
-				g.Dispose();
-				mtf.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
-				mtf.Dispose();
-				graphics.ReleaseHdc(metafileHandle);
+				ExportTo(sfd.FileName);
 		}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message);
 			}
+		}
+
+		internal void ExportTo(string file)
+		{
+			// Width covers all columns, but the height stays the on-screen chart height.
+			Rectangle	r = new Rectangle(0,0, m_WidthRowHeaders + m_ColHeaders.Length * m_ColWidth,	Height - (Height - hScrollBar1.Top + 10));
+			Bitmap bmp = new Bitmap(r.Width, r.Height);
+			Graphics g = Graphics.FromImage(bmp);
+			g.Clear(Color.White);
+			Draw(g, 0, m_ColHeaders.Length, r);
+
+			g.Flush();
+			g.Dispose();
+			bmp.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+			bmp.Dispose();
 		}
 	}
 
