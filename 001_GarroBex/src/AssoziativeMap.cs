@@ -230,7 +230,7 @@ namespace GarroBex
 				}
 			}
 			else
-			if (DisplayRect.Contains(pt) && x >= 0 && x < m_Values.GetLength(0) && y >= 0 && y < m_Values.GetLength(1))
+			if (DisplayRect.Contains(pt) && pt.X >= m_WidthRowHeaders && pt.Y >= m_HeightColHeaders && x >= 0 && x < m_Values.GetLength(0) && y >= 0 && y < m_Values.GetLength(1))
 			{
 				// Values are indexed [column, row], matching Draw.
 				return m_Values[x, y];

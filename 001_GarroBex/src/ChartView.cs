@@ -152,7 +152,7 @@ namespace GarroBex
 				}
 			}
 			else
-				if (DisplayRect.Contains(pt) && x >= 0 && x < m_Values.GetLength(0))
+				if (DisplayRect.Contains(pt) && pt.X >= m_WidthRowHeaders && x >= 0 && x < m_Values.GetLength(0))
 			{
 				return m_Values[x];
 			}
