@@ -57,6 +57,7 @@ namespace AssociativeLogview.Tests
 
 			Detect(TestApp.W3C);
 			Assert.Null(Access.Parse(TestApp.W3C[2]));
+			Assert.Null(Access.Parse(""));
 			a = Access.Parse(TestApp.W3C[3]);
 			Assert.Equal("10.0.0.5", a.m_IpDNS);
 			Assert.Equal(1234, a.m_Size);

@@ -221,7 +221,8 @@ namespace AssociativeLogview
 			Point pt = Point.Empty;
 			string s ="";
 			Pen RedPen = (Pen)Pens.Red.Clone();
-			RedPen.CustomEndCap = new System.Drawing.Drawing2D.AdjustableArrowCap(4,4);
+			System.Drawing.Drawing2D.AdjustableArrowCap ArrowCap = new System.Drawing.Drawing2D.AdjustableArrowCap(4,4);
+			RedPen.CustomEndCap = ArrowCap;
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Center;
 			sf.LineAlignment = StringAlignment.Center;
@@ -323,7 +324,12 @@ namespace AssociativeLogview
 			}
 
 			Rectangle SR = new Rectangle(pt.X-50,pt.Y-50,100,100);
-			g.DrawString(s,new Font("Arial",8),Brushes.Black,SR,sf);
+			Font LabelFont = new Font("Arial",8);
+			g.DrawString(s,LabelFont,Brushes.Black,SR,sf);
+			LabelFont.Dispose();
+			sf.Dispose();
+			ArrowCap.Dispose();
+			RedPen.Dispose();
 		}
 	}
 
@@ -381,9 +387,10 @@ namespace AssociativeLogview
 			StringFormat sf = (StringFormat)StringFormat.GenericDefault.Clone();
 			sf.Trimming = StringTrimming.EllipsisCharacter;
 			g.DrawRectangle(Pens.Blue,m_TextBox);
+			Font PageFont = new Font("Arial",8);
 			g.DrawString(
 				m_Page,
-				new Font("Arial",8),
+				PageFont,
 				Brushes.Black,
 				m_TextBox,
 				sf);
@@ -393,6 +400,8 @@ namespace AssociativeLogview
 				m_DiameterLocPoint,m_DiameterLocPoint);
 			g.FillEllipse(Brushes.Blue,ellUp);
 			g.DrawLine(Pens.Black,m_ConnectionPointTextBox,PointOnCircle);
+			PageFont.Dispose();
+			sf.Dispose();
 		}
 	}
 }

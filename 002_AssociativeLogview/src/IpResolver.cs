@@ -168,6 +168,7 @@ namespace AssociativeLogview
 				}
 				catch(Exception)
 				{
+					System.Threading.Thread.Sleep(500);
 				}
 			}
 		}

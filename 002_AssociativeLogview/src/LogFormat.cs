@@ -359,8 +359,8 @@ namespace AssociativeLogview
 			}
 			string[] tokens = Line.Split( new char[] {' ', '\t', '\r', '\n' } );
 			// A line with exactly as many tokens as the header line (columns plus one) is
-			// rejected; a line with fewer tokens than a stored index throws.
-			if( tokens.Length == m_CountFields )
+			// rejected, and so is a blank or truncated line with fewer tokens than columns.
+			if( tokens.Length == m_CountFields || tokens.Length < m_CountFields - 1 )
 				return false;
 			if( m_ItemIndexes[0] != -1 )
 				Acc.m_IpDNS = tokens[m_ItemIndexes[0]];

@@ -186,8 +186,14 @@ namespace AssociativeLogview
 
 				StreamReader	reader = new StreamReader(fs);
 				
-				m_AppSettings = (AppSettings)s.Deserialize(reader);
-				fs.Close();
+				try
+				{
+					m_AppSettings = (AppSettings)s.Deserialize(reader);
+				}
+				finally
+				{
+					fs.Close();
+				}
 				
 				foreach( Association assoc in m_AppSettings.Associations )
 				{

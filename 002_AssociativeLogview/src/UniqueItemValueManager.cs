@@ -49,9 +49,10 @@ namespace AssociativeLogview
             {
                 if (Increment > 1)
                 {
-                    // Rounds down to a multiple of Increment. For example, 57 with Increment 10
-                    // gives "50-59".
-                    return ($"{Value / Increment * Increment}-{Value / Increment * Increment + Increment - 1}{Postfix}");
+                    // Rounds down to Start plus a multiple of Increment, as MakeItemList steps. For
+                    // example, 57 with Start 0 and Increment 10 gives "50-59".
+                    int Low = Start + (Value - Start) / Increment * Increment;
+                    return ($"{Low}-{Low + Increment - 1}{Postfix}");
                 }
                 return ($"{Value}{Postfix}");
             }
