@@ -6,7 +6,7 @@ using GarroBex;
 namespace AssociativeLogview
 {
 /// <summary>
-/// A Criteria object determines unique item values for one type of property, such as Brwosers, set by
+/// A Criteria object determines unique item values for one type of property, such as Browsers, set by
 /// a function getting an Access as param and returning a string array.
 /// </summary>
 [System.Serializable]

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.ComponentModel;
-using ICSharpCode.SharpZipLib.Zip;
 
 namespace AssociativeLogview
 {
@@ -116,7 +115,7 @@ namespace AssociativeLogview
 				{
 					return L.Page;
 				}
-				Rectangle r = new Rectangle(L.PointOnCircle.X-5,L.PointOnCircle.Y-5,10,10);
+				Rectangle r = new Rectangle(L.PointOnCircle.X-PageLocation.m_DiameterLocPoint/2,L.PointOnCircle.Y-PageLocation.m_DiameterLocPoint/2,PageLocation.m_DiameterLocPoint,PageLocation.m_DiameterLocPoint);
 				if (r.Contains(pt))
 				{
 					return L.Page;
@@ -230,7 +229,7 @@ namespace AssociativeLogview
 
 			for (i = 0; i< m_Stations.Count; i++)
 			{
-				s += ((int)m_Stations[i]).ToString();
+				s += m_Stations[i].ToString();
 				if (i < m_Stations.Count-1)
 				{
 					s += ',';

@@ -3,8 +3,6 @@
 using System;
 using System.Collections;
 
-using GarroBex;
-
 #endregion
 
 namespace AssociativeLogview

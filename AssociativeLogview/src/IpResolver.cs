@@ -123,7 +123,7 @@ namespace AssociativeLogview
 										{
 											CurAccess.m_IpDNS = System.Net.Dns.GetHostByAddress(HostPar).HostName;
 											CurAccess.m_ReverseDNSLookupDone = true;
-											MainForm.TheMainForm.SetStatusText("Reverse DNS Lookup " + IpAddress.ToString() + " --> " + CurAccess.m_IpDNS);
+											MainForm.TheMainForm.SetStatusText("Reverse DNS Lookup " + IpAddress + " --> " + CurAccess.m_IpDNS);
 											m_KnownAddresses[IpAddress] = CurAccess.m_IpDNS;
 											Criteria.SetIpCritDirty();
 										}

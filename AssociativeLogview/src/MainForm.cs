@@ -1496,10 +1496,8 @@ namespace AssociativeLogview
 
 				i = 0;
 				
-				foreach ( object o in m_ActAssoc.CriteriaX.UniqueItemValuesSorted )
+				foreach ( UniqueItemValue val in m_ActAssoc.CriteriaX.UniqueItemValuesSorted )
 				{
-					UniqueItemValue val = (UniqueItemValue)o;
-
 					Columns[i] = new GarroBex.ScrollMap.AMRowColHeader();
 					Columns[i].Text = val.m_Name;
 
@@ -1510,10 +1508,8 @@ namespace AssociativeLogview
 				{
 					i = 0;
 					
-					foreach ( object o in m_ActAssoc.CriteriaY.UniqueItemValuesSorted )
+					foreach ( UniqueItemValue val in m_ActAssoc.CriteriaY.UniqueItemValuesSorted )
 					{
-						UniqueItemValue val = (UniqueItemValue)o;
-						
 						Rows[i] = new GarroBex.ScrollMap.AMRowColHeader();
 						Rows[i].Text = val.m_Name;
 
@@ -1529,9 +1525,9 @@ namespace AssociativeLogview
 
 				// Alle Werte ermitteln
 
-				for ( int Row = 0; Row < Columns.Length; Row++ )
+				for ( int Col = 0; Col < Columns.Length; Col++ )
 				{
-					Hashtable Items = ((UniqueItemValue)m_ActAssoc.CriteriaX.UniqueItemValuesSorted[Row]).m_Items;
+					Hashtable Items = ((UniqueItemValue)m_ActAssoc.CriteriaX.UniqueItemValuesSorted[Col]).m_Items;
 
 					if (m_ActAssoc.CriteriaY != null)
 					{
@@ -1590,11 +1586,11 @@ namespace AssociativeLogview
 
 							GarroBex.AssoziativeMap.AMValue mapvalue = new GarroBex.AssoziativeMap.AMValue();
 
-							mapvalue.ColIdx = Row;
+							mapvalue.ColIdx = Col;
 							mapvalue.RowIdx = i;
 							mapvalue.Value = Value;
 
-							Values[Row, i] = mapvalue;
+							Values[Col, i] = mapvalue;
 						}
 					}
 
@@ -1603,14 +1599,14 @@ namespace AssociativeLogview
 					// A bar's height is the number of entries under that X value; TotalHits is
 					// their sum. An entry under several X values is counted once for each.
 					bar.Hits = Items.Count;
-					bar.ColIdx = Row;
+					bar.ColIdx = Col;
 
 					if (bar.Hits > GarroBex.ChartView.CVValue.MaxHits)
 						GarroBex.ChartView.CVValue.MaxHits = bar.Hits;
 
 					GarroBex.ChartView.CVValue.TotalHits += Items.Count;
 					
-					BarValues[Row] = bar;
+					BarValues[Col] = bar;
 				}
 
 				// Werte in AssocMap darstellen
@@ -2018,7 +2014,6 @@ namespace AssociativeLogview
 
 				if (openFileDialogLogfiles.ShowDialog() == DialogResult.OK)
 				{
-					string  s;
 					DlgWait dlg = new DlgWait();
 					
 					dlg.Show();
@@ -2027,8 +2022,7 @@ namespace AssociativeLogview
 					// next file.
 					foreach( string f in openFileDialogLogfiles.FileNames )
 					{
-						s = "Loading file: " + f;
-						dlg.labelText.Text = s;
+						dlg.labelText.Text = "Loading file: " + f;
 					
 						// DoEvents lets the wait dialog repaint its label before the long file
 						// read.

@@ -1,10 +1,6 @@
 #region Using Directives
 
-using System.Xml.Serialization;
 using System.Collections;
-using System.Data.SqlClient;
-
-using GarroBex;
 
 #endregion
 
