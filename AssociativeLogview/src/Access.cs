@@ -127,8 +127,7 @@ namespace AssociativeLogview
 						{
 							Configuration.SearchEnginesRow ser = (Configuration.SearchEnginesRow)MainForm.TheMainForm.m_CfgReferrerTokenToSearchEngine[searchengine];
 							ac.m_SearchEngine = ser.Name;
-							string keywordsActSearch = ser.SearchStringStart;
-							string[] keywordsSearches = keywordsActSearch.Split( new char[] {',', ' '} );
+							string[] keywordsSearches = ser.SearchStringStart.Split( new char[] {',', ' '} );
 							foreach( string keywordActSearch in keywordsSearches )
 							{
 								// The first listed parameter name found in the referrer wins; the

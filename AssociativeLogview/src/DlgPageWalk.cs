@@ -297,7 +297,7 @@ namespace AssociativeLogview
 				}
 				else
 				{
-					double deg = (double)Math.Abs(S.Y-E.Y)/(double)Math.Abs(S.X-E.X);
+					double deg = (double)Math.Abs(S.Y-E.Y)/Math.Abs(S.X-E.X);
 					int degX = (int) (5.0/(1+deg));
 					int degY = (int) (5.0/(1+1/deg));
 

@@ -320,8 +320,7 @@ namespace AssociativeLogview
 				++i )
 				m_ItemIndexes[i] = -1;
 
-			string lin2 = line.Substring( start );
-			string[] tokens = lin2.Split( new char[] {' ', '\t', '\r', '\n' } );
+			string[] tokens = line.Substring( start ).Split( new char[] {' ', '\t', '\r', '\n' } );
 
 			for( int i=0;
 				i<tokens.Length;
